@@ -62,13 +62,14 @@ namespace VBtoXML
 									}
 									string name = nameEnd >= 0 ? fullName.Substring(0, nameEnd) : fullName;
 									target += "<data  type='" + sourceType + "'" + " name='" + name + "'";
-									// Every scope word found anywhere on the line adds its own
-									// attribute, so a line can carry more than one scope.
+									// The first scope word of the list found on the line gives the
+									// scope; one attribute only, so the output stays well-formed.
 									foreach (string sourceScope in sourceScopeList)
 									{
 										if (line.IndexOf(sourceScope) >= 0)
 										{
 											target += " scope='" + sourceScope + "'";
+											break;
 										}
 									}
 									foreach (string sourceOption in sourceOptionList)
