@@ -22,9 +22,13 @@ namespace VBtoXML.Tests
 			string target = Path.GetTempFileName();
 			File.WriteAllText(source, "''' Adds.\nPublic Function Add(a As Integer, b As Integer) As Integer\n''' Counts.\nPrivate ReadOnly Property Count As Integer\n");
 
-			Assert.Equal(0, Program.Main(new[] { source, target }));
+			int exitCode = Program.Main(new[] { source, target });
+			XDocument xml = XDocument.Load(target);
+			File.Delete(source);
+			File.Delete(target);
 
-			Assert.Equal(new[] { "Function Add Public", "Property Count Private ReadOnly" }, Entries(XDocument.Load(target)));
+			Assert.Equal(0, exitCode);
+			Assert.Equal(new[] { "Function Add Public", "Property Count Private ReadOnly" }, Entries(xml));
 		}
 
 		[Fact]
