@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace VBtoXML
 {
@@ -49,7 +50,8 @@ namespace VBtoXML
 							//Property Sub Function Class
 							foreach (string sourceType in sourceTypeList)
 							{
-								if ((pos = line.IndexOf(sourceType)) >= 0)
+								Match word = Regex.Match(line, @"\b" + sourceType + @"\b");
+								if ((pos = word.Success ? word.Index : -1) >= 0)
 								{
 									// Skips the keyword and one space; Min keeps Substring in
 									// range when the keyword ends the line. For "Public Sub
@@ -62,11 +64,11 @@ namespace VBtoXML
 									}
 									string name = nameEnd >= 0 ? fullName.Substring(0, nameEnd) : fullName;
 									target += "<data  type='" + sourceType + "'" + " name='" + name + "'";
-									// The first scope word of the list found on the line gives the
-									// scope; one attribute only, so the output stays well-formed.
+									// The first scope word of the list found as a whole word on the line
+									// gives the scope; one attribute only, so the output stays well-formed.
 									foreach (string sourceScope in sourceScopeList)
 									{
-										if (line.IndexOf(sourceScope) >= 0)
+										if (Regex.IsMatch(line, @"\b" + sourceScope + @"\b"))
 										{
 											target += " scope='" + sourceScope + "'";
 											break;
@@ -74,7 +76,7 @@ namespace VBtoXML
 									}
 									foreach (string sourceOption in sourceOptionList)
 									{
-										if (line.IndexOf(sourceOption) >= 0)
+										if (Regex.IsMatch(line, @"\b" + sourceOption + @"\b"))
 										{
 											target += " option='" + sourceOption + "'";
 										}

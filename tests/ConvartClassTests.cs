@@ -34,12 +34,12 @@ namespace VBtoXML.Tests
 		[Fact]
 		public void CommentRunsGoToTheNextDeclarationWithOneScope()
 		{
-			string xml = ConvartClass.convert("''' first\n''' second\nSub Run()\n''' stray\n\n''' calc\nPartial Public Class Calc\n", "<?xml version=\"1.0\"?>");
+			string xml = ConvartClass.convert("''' first\n''' second\nSub Run()\n''' stray\n\n''' calc\nPartial Public Class Calc\n''' set\nPrivate Sub SetPublicReadOnlyProperty()\n''' sum\nPublic Function SubTotal() As Integer\n", "<?xml version=\"1.0\"?>");
 
 			XDocument document = XDocument.Parse(xml);
 
-			Assert.Equal(new[] { "Sub Run", "Class Calc Public" }, Entries(document));
-			Assert.Equal(new[] { "first second", "calc" }, document.Descendants("data").Select(d => d.Value.Trim()).ToArray());
+			Assert.Equal(new[] { "Sub Run", "Class Calc Public", "Sub SetPublicReadOnlyProperty Private", "Function SubTotal Public" }, Entries(document));
+			Assert.Equal(new[] { "first second", "calc", "set", "sum" }, document.Descendants("data").Select(d => d.Value.Trim()).ToArray());
 		}
 	}
 }
