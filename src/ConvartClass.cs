@@ -51,8 +51,9 @@ namespace VBtoXML
 							foreach (string sourceType in sourceTypeList)
 							{
 								Match word = Regex.Match(line, @"\b" + sourceType + @"\b");
-								if ((pos = word.Success ? word.Index : -1) >= 0)
+								if (word.Success)
 								{
+									pos = word.Index;
 									// Skips the keyword and one space; Min keeps Substring in
 									// range when the keyword ends the line. For "Public Sub
 									// Foo(x)" this gives "Foo(x)", and the name is "Foo".
